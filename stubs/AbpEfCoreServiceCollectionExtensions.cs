@@ -25,9 +25,9 @@ public static class AbpEfCoreServiceCollectionExtensions
         var options = new AbpDbContextRegistrationOptions();
         optionsBuilder?.Invoke(options);
 
+        var name = typeof(TDbContext).GetCustomAttribute<ConnectionStringNameAttribute>()?.Name ?? "Default";
         services.AddDbContext<TDbContext>((serviceProvider, builder) =>
         {
-            var name = typeof(TDbContext).GetCustomAttribute<ConnectionStringNameAttribute>()?.Name ?? "Default";
             var connectionString = serviceProvider.GetRequiredService<IConfiguration>().GetConnectionString(name);
             serviceProvider.GetRequiredService<IOptions<AbpDbContextOptions>>().Value.Configure?.Invoke(builder, connectionString);
         });
