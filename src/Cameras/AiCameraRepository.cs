@@ -33,8 +33,7 @@ public class AiCameraRepository : EfCoreRepository<IAIDbContext, AiCamera, Guid>
             // With several analysis types on one channel this returns one arbitrary match; the
             // overload below narrows by type.
             var query = (await GetQueryableAsync()).Where(x => x.ServerId == server.Id && x.Cid == cid);
-            var result = await AsyncExecuter.FirstOrDefaultAsync(query);
-            return result;
+            return await AsyncExecuter.FirstOrDefaultAsync(query);
         }
     }
 
@@ -47,8 +46,7 @@ public class AiCameraRepository : EfCoreRepository<IAIDbContext, AiCamera, Guid>
             // Matches device, channel and analysis type together; null when any of them has no
             // row.
             var query = (await GetQueryableAsync()).Where(x => x.ServerId == server.Id && x.Cid == cid && x.Aid == aid);
-            var result = await AsyncExecuter.FirstOrDefaultAsync(query);
-            return result;
+            return await AsyncExecuter.FirstOrDefaultAsync(query);
         }
     }
 }

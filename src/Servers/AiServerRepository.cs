@@ -27,8 +27,7 @@ public class AiServerRepository : EfCoreRepository<IAIDbContext, AiServer, Guid>
             var query = (await GetQueryableAsync()).Where(x => x.Code == deviceNo);
             // Returns null when no server has this code; with duplicate codes one arbitrary match
             // comes back.
-            var result = await AsyncExecuter.FirstOrDefaultAsync(query);
-            return result;
+            return await AsyncExecuter.FirstOrDefaultAsync(query);
         }
     }
 
